@@ -12,4 +12,13 @@ public class RotationArroundZ : MonoBehaviour {
 	
 
 
+	// Update is called once per frame
+	void Update () {
+		// Waits sk frames first, so such objects don't turn in step.
+		if (skip < sk) {
+			skip++;
+		} else {
+			transform.Rotate (0f, 0f, 1f);
+		}
+	}
 }

@@ -32,6 +32,10 @@ public class TutorialScript : MonoBehaviour {
 
 	void Start(){
 		MCS = GameObject.Find("Car").GetComponent<MainCarScript>();
+		if(PlayerPrefs.GetInt("TutorialFinished") != 1){
+			saves.Pause = true;
+			StartTutorial();
+		}
 	}
 
 
