@@ -7,12 +7,12 @@ using Xunit;
 
 public static class Play
 {
-	/// <summary>A fresh city with the tutorial done and the day not yet due, after its Start frame.</summary>
-	public static void City(bool tutorialDone = true)
+	/// <summary>A fresh city with the tutorial done and the day not yet due (unless dayDue), after its Start frame.</summary>
+	public static void City(bool tutorialDone = true, bool dayDue = false)
 	{
 		PlayerPrefs.DeleteAll();
 		if (tutorialDone) PlayerPrefs.SetInt("TutorialFinished", 1);
-		PlayerPrefs.SetInt("DayTimer", DateTime.Now.Hour);
+		PlayerPrefs.SetInt("DayTimer", DateTime.Now.Hour + (dayDue ? 1 : 0));
 		Scenes.Load("city");
 		Frames(2);
 	}
