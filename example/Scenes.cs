@@ -66,6 +66,7 @@ public static class Scenes
 		mainCamera.AddComponent<Camera>();
 		ArrowIndicator arrows = mainCamera.AddComponent<ArrowIndicator>();
 		arrows.saves = saves;
+		arrows.distanceAbove = 2;
 		arrows.GarageIndicator = new Texture { name = "GarageIndicator" };
 		arrows.CasinoIndicatorLIT = new Texture { name = "CasinoIndicatorLIT" };
 		arrows.CasinoIndicator = arrows.CasinoIndicatorOFF = new Texture { name = "CasinoIndicatorOFF" };

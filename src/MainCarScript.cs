@@ -79,6 +79,7 @@ public class MainCarScript : MonoBehaviour {
 	public void EnableMissionFinish () {
 		MissionFinish = Random.Range (0, MissionsParticleList.Length);
 		MissionsParticleList[MissionFinish].SetActive (true);
+		GameObject.Find ("Main Camera").GetComponent<ArrowIndicator> ().MissionFinish = MissionsParticleList[MissionFinish];
 		MissionFinishSet = true;
 	}
 	
