@@ -33,11 +33,10 @@ public class HireGangstersMenu : MonoBehaviour {
 	}
 	
 	public void UpgradeGangstersIG () {
-		if (saves.AttackSquadLevel >= 4) {
-			PopUp ("Your gangsters are already at the maximum level!");
-		} else if (!AM.CheckForBuildingType (1, 8)) {
-			PopUp ("You need a gun shop to upgrade your gangsters!");
-		} else if (saves.Money < UpgradeCost) {
+		if (!CanUpgrade ()) {
+			return;
+		}
+		if (saves.Money < UpgradeCost) {
 			PopUp ("Not enough money!");
 		} else {
 			saves.DecreaseMoney (UpgradeCost);
@@ -49,11 +48,7 @@ public class HireGangstersMenu : MonoBehaviour {
 	/// Upgrades the gangsters for watching a video (reward 4).
 	/// </summary>
 	public void UpgradeGangstersSS () {
-		if (saves.AttackSquadLevel >= 4) {
-			PopUp ("Your gangsters are already at the maximum level!");
-		} else if (!AM.CheckForBuildingType (1, 8)) {
-			PopUp ("You need a gun shop to upgrade your gangsters!");
-		} else {
+		if (CanUpgrade ()) {
 			PlayerPrefs.SetInt ("SupersonicReward", 4);
 			VideoAdHandler.instance.ShowAdvertisement ();
 		}
@@ -77,6 +72,21 @@ public class HireGangstersMenu : MonoBehaviour {
 		saves.Pause = false;
 		PlayerPrefs.SetInt ("PopOpen", 0);
 		gameObject.SetActive (false);
+	}
+	
+	/// <summary>
+	/// Below the maximum level and with a gun shop of the player's; otherwise says why not.
+	/// </summary>
+	bool CanUpgrade () {
+		if (saves.AttackSquadLevel >= 4) {
+			PopUp ("Your gangsters are already at the maximum level!");
+			return false;
+		}
+		if (!AM.CheckForBuildingType (1, 8)) {
+			PopUp ("You need a gun shop to upgrade your gangsters!");
+			return false;
+		}
+		return true;
 	}
 	
 	void PopUp (string Text) {
