@@ -20,10 +20,6 @@ public class AreaBuildingScript : MonoBehaviour {
 	public int GuardUpgradeCost;
 	public int UpgradeCost;
 	
-	void Start () {
-		AM.UpdateLabels ();
-	}
-	
 	/// <summary>
 	/// Works out the daily income and the costs from the type and the levels.
 	/// </summary>

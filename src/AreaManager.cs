@@ -60,6 +60,8 @@ public class AreaManager : MonoBehaviour {
 			DayTimer = (float)PlayerPrefs.GetInt("CurrentTimer");
 		}
 		SetupTimer();
+		// Fills the family lists and the HUD labels before the first day ends.
+		UpdateLabels();
 	}
 	void Update () {
 	if(!saves.Pause){
