@@ -131,6 +131,9 @@ public static class Scenes
 		BombMenu bomb = Make("BombMenu", ui).AddComponent<BombMenu>();
 		bomb.saves = saves; bomb.AM = am;
 		bomb.Title = Label("Title", bomb.gameObject);
+		BombMenu assassin = Make("AssassinMenu", ui).AddComponent<BombMenu>();
+		assassin.saves = saves; assassin.AM = am; assassin.IsBomb = false;
+		assassin.Title = Label("Title", assassin.gameObject);
 		BuyAdsAwayMenu adsAway = Make("BuyAdsAwayMenu", ui).AddComponent<BuyAdsAwayMenu>();
 		adsAway.saves = saves; adsAway.AM = am;
 

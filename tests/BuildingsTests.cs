@@ -181,8 +181,7 @@ public class BuildingsTests
 	public void AssassinStopsFamilyThreeDaysAndNeedsMoney()
 	{
 		Play.City();
-		BombMenu bomb = Play.Hud.transform.Find("BombMenu").GetComponent<BombMenu>();
-		bomb.IsBomb = false;
+		BombMenu bomb = Play.Hud.transform.Find("AssassinMenu").GetComponent<BombMenu>();
 		Play.Saves.Money = 3000;
 		bomb.OpenMenu();
 		bomb.Bomb3();
