@@ -77,11 +77,11 @@ public class AreaManager : MonoBehaviour {
 		
 		// The displayed countdown is decremented separately, once per second of accumulated time,
 		// rather than recomputed from DayTimer. It can drift from DayTimer until SetupTimer
-		// resyncs it at the next day.
+		// resyncs it at the next day. It stops at 00:00 while a popup holds the day open.
 		TempTimer+= Time.deltaTime;
 		if(TempTimer >= 1){
 			TempTimer = 0;
-			Seconds --;
+			if(Minutes > 0 || Seconds > 0) Seconds --;
 			if(Seconds < 0){
 				Seconds = 59;
 				Minutes --;

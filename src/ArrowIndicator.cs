@@ -168,7 +168,7 @@ public class ArrowIndicator : MonoBehaviour {
 			yCenter = cam.pixelHeight/2;
 			// The screen's height to width ratio, compared with the direction's slope to choose
 			// whether the arrow clamps to a top/bottom or a side edge.
-			screenSlope = cam.pixelHeight/cam.pixelWidth;
+			screenSlope = (float)cam.pixelHeight/cam.pixelWidth;
 			halfSize = size/2;
 			
 			// The target point is shifted diagonally along camera right plus up by distanceAbove

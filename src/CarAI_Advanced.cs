@@ -54,7 +54,7 @@ public class CarAI_Advanced : MonoBehaviour {
 			if (RespawnTimer > 3) {
 				RespawnTimer = 0;
 				transform.position = Target.position;
-				transform.rotation = Quaternion.Euler (0, Target.rotation.y-90, 0);
+				transform.rotation = Quaternion.Euler (0, Target.eulerAngles.y-90, 0);
 			}
 		} else {
 			RespawnTimer = 0;
@@ -83,6 +83,9 @@ public class CarAI_Advanced : MonoBehaviour {
 			
 			FrontLeftWheel.steerAngle = steeringSharpness * dirNum;
 			FrontRightWheel.steerAngle = steeringSharpness * dirNum;
+		} else {
+			FrontLeftWheel.motorTorque = 0;
+			FrontRightWheel.motorTorque = 0;
 		}
 		
 		// Within 4 units of the target the next waypoint is taken.

@@ -153,7 +153,7 @@ public class CarAI_Basic : MonoBehaviour {
 		if (MCS.HasTruck) {
 			if (Trailer != null) {
 				distim = 0;
-				curDistance = Vector3.Distance (transform.position, MCS.TempCharacter.transform.position);
+				curDistance = Vector3.Distance (transform.position, Trailer.transform.position);
 				yield return null;
 				if (curDistance < 7) {
 					Vector3 toTarget = (Trailer.transform.position - transform.position).normalized;

@@ -50,6 +50,7 @@ public class houseadnew : MonoBehaviour
 		WWW www = new WWW ("http://adserver.example/md.request.php?s="+bannerid+"&o=YOUR_PUBLISHER_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		yield return www;
 		string [] arr =    www.text.Split(new string[] { "-vg-" }, System.StringSplitOptions.None);
+		if (arr.Length < 3) yield break;
 		
 		bannerurl = arr[1].ToString();
 		www = new WWW (arr[2].ToString());

@@ -302,8 +302,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public float pixelWidth { get { return Screen.width; } }
-		public float pixelHeight { get { return Screen.height; } }
+		public int pixelWidth { get { return Screen.width; } }
+		public int pixelHeight { get { return Screen.height; } }
 		float TanHalf { get { return (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
 
 		public static Camera main
@@ -315,13 +315,13 @@ namespace UnityEngine
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
 			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float aspect = pixelWidth / pixelHeight;
+			float aspect = (float)pixelWidth / pixelHeight;
 			return new Vector3(0.5f + p.x / (p.z * TanHalf * aspect) / 2, 0.5f + p.y / (p.z * TanHalf) / 2, p.z);
 		}
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			float aspect = pixelWidth / pixelHeight;
+			float aspect = (float)pixelWidth / pixelHeight;
 			Vector3 d = new Vector3((position.x / pixelWidth * 2 - 1) * TanHalf * aspect, (position.y / pixelHeight * 2 - 1) * TanHalf, 1);
 			return new Ray(transform.position, transform.rotation * d);
 		}

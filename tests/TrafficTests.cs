@@ -58,6 +58,15 @@ public class TrafficTests
 		Assert.Equal(z, c1.position.z);
 		Play.Seconds(1);
 		Assert.True(c1.position.z < z);
+
+		Play.City();
+		c1 = T("AI_Car_1");
+		T("Trailer_1").position = new Vector3(50, 0, 21);
+		Play.Get<MainCarScript>("Car").HasTruck = true;
+		Play.Seconds(1.25f);
+		z = c1.position.z;
+		Play.Seconds(0.75f);
+		Assert.Equal(z, c1.position.z);
 	}
 
 	[Fact]
@@ -67,11 +76,18 @@ public class TrafficTests
 		CarAI_Advanced truck = Play.Get<CarAI_Advanced>("Truck_AI_1");
 		Assert.Equal("AI_Waypoint_1", truck.Target.name);
 		Assert.Equal(24, truck.FrontLeftWheel.steerAngle);
+		T("AI_Waypoint_1").eulerAngles = new Vector3(0, 180, 0);
 		Play.Seconds(2.9f);
 		Assert.Equal(new Vector3(-60, 0, -60), truck.transform.position);
 		Play.Seconds(0.3f);
 		Assert.Equal(T("AI_Waypoint_1").position, truck.transform.position);
+		Assert.Equal(90, truck.transform.eulerAngles.y, 0.5f);
 		Assert.Equal("AI_Waypoint_2", truck.Target.name);
+		truck.Crashed = true;
+		Play.Frames(1);
+		Assert.Equal(0, truck.FrontLeftWheel.motorTorque);
+		Play.Seconds(2.1f);
+		Assert.Equal(30, truck.FrontLeftWheel.motorTorque);
 	}
 
 	[Fact]
