@@ -57,7 +57,7 @@ public class AreaManager : MonoBehaviour {
 		}else{
 			// Same hour: resume from the elapsed seconds stored by SaveDayTimer, truncated to
 			// whole seconds.
-			DayTimer = (float)PlayerPrefs.GetInt("CurrentTimer");
+			DayTimer = PlayerPrefs.GetInt("CurrentTimer");
 		}
 		SetupTimer();
 		// Fills the family lists and the HUD labels before the first day ends.

@@ -204,10 +204,7 @@ public class ArrowIndicator : MonoBehaviour {
 				}
 				else if(hoverOnScreen){
 
-					float deltaX = 0;
-					float deltaY = 0;
-										
-					Graphics.DrawTexture(new Rect(x - halfSize + deltaX, y - halfSize + deltaY, size, size), Tex,(Material)null);
+					Graphics.DrawTexture(new Rect(x - halfSize, y - halfSize, size, size), Tex,null);
 				}
 			}
 		}

@@ -76,8 +76,6 @@ public class CarAI_Basic : MonoBehaviour {
 						}
 					}
 					
-					Vector3 fwd = transform.TransformDirection(Vector3.forward) * 10;
-					
 					Vector3 targetDir = Target - transform.position;
 					
 					float add = 1 * Speed * Time.deltaTime;
@@ -120,7 +118,6 @@ public class CarAI_Basic : MonoBehaviour {
 	IEnumerator CheckCollision () {
 		bool iscrash = false;
 		
-		Vector3 diff = Vector3.zero;
 		float curDistance = 0;
 		if (MCS.OnFoot) {
 			curDistance = Vector3.Distance (transform.position, MCS.TempCharacter.transform.position);

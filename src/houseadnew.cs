@@ -52,26 +52,21 @@ public class houseadnew : MonoBehaviour
 		string [] arr =    www.text.Split(new string[] { "-vg-" }, System.StringSplitOptions.None);
 		if (arr.Length < 3) yield break;
 		
-		bannerurl = arr[1].ToString();
-		www = new WWW (arr[2].ToString());
+		bannerurl = arr[1];
+		www = new WWW (arr[2]);
 		bannerimg = new Texture2D(300, 250, TextureFormat.RGB24, false);
 		yield return www;
 		www.LoadImageIntoTexture (bannerimg);
 		print("start "+Screen.width);
 		
-		float ratioscale = 1f;
-		
-		
-		
 		newObjectWidth = bwidth;
 		newObjectHeight = bheight;
-		Vector3 scale = new Vector3 (Screen.width/800, Screen.height/600, 1);
 		loadedinfo = true;
 		
 		print("loadbanner" );		
 		
 		gameObject.AddComponent (typeof(UITexture));
-		tempmat.mainTexture = (Texture)bannerimg;
+		tempmat.mainTexture = bannerimg;
 		gameObject.GetComponent<UITexture> ().material = tempmat;
 		gameObject.GetComponent<UITexture> ().shader = null;
 		gameObject.GetComponent<UITexture> ().depth = 20;		
