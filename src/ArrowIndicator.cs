@@ -60,7 +60,7 @@ public class ArrowIndicator : MonoBehaviour {
 	/// <summary>
 	/// Starts above 1.5 so OnGUI refreshes the indicators on its first call.
 	/// </summary>
-	private float Tim1 = 3;
+	private float RefreshTimer = 3;
 
 	public void Start () {
 		MCS = GameObject.Find("Car").GetComponent<MainCarScript>();
@@ -98,9 +98,9 @@ public class ArrowIndicator : MonoBehaviour {
 		if(ShowindicatorTimer <= 30){
 			ShowindicatorTimer++;
 		}
-		Tim1 += Time.deltaTime;
-		if(Tim1 > 1.5f){
-				Tim1 = 0;
+		RefreshTimer += Time.deltaTime;
+		if(RefreshTimer > 1.5f){
+				RefreshTimer = 0;
 				SetIndicators();
 		}
 		if(!saves.Pause && ShowindicatorTimer > 30 && !MCS.InJail && !MCS.Picklocking){

@@ -62,15 +62,15 @@ public class AttackMenu : MonoBehaviour {
 	/// Set while an attack is pending, so repeated taps and Retreat are ignored until AttackTimer
 	/// ends.
 	/// </summary>
-	bool bl;
+	bool AttackPending;
 	/// <summary>
 	/// Needs at least one attack squad member; with zero it only shows a hint popup and nothing is
 	/// started.
 	/// </summary>
 	public void Attack () {
-		if (!bl) {
+		if (!AttackPending) {
 			if (saves.AttackSquadMembers > 0) {
-				bl = true;
+				AttackPending = true;
 				GameObject.Find ("UI Root").GetComponent<HUD_CameraScript> ().POPSoundSource.PlayOneShot (GameObject.Find ("UI Root").GetComponent<HUD_CameraScript> ().SearchSound);
 				
 				WaitAMomentMenu.SetActive (true);
@@ -83,18 +83,18 @@ public class AttackMenu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The result is applied only after the 5 second wait, and bl is cleared first so the menu can
-	/// be used again.
+	/// The result is applied only after the 5 second wait, and AttackPending is cleared first so the menu
+	/// can be used again.
 	/// </summary>
 	IEnumerator AttackTimer () {
 		yield return new WaitForSeconds (5);
 		WaitAMomentMenu.SetActive (false);
-		bl = false;
+		AttackPending = false;
 		TempBuilding.PlayerAttack ();
 	}
 	
 	public void Retreat () {
-		if (!bl) {
+		if (!AttackPending) {
 			CloseMenu ();
 		}
 	}

@@ -137,10 +137,10 @@ public class CarAI_Basic : MonoBehaviour {
 				toTarget = (MCS.TempCar.transform.position - transform.position).normalized;
 			}
 			yield return null;
-			float nn = Vector3.Dot (toTarget, transform.forward);
+			float dot = Vector3.Dot (toTarget, transform.forward);
 			// A dot near -1 means the player is behind the forward axis, which is this car's
 			// travel direction.
-			if ((nn < -0.8f && nn > -1.2f)) {
+			if ((dot < -0.8f && dot > -1.2f)) {
 				Crashed = true;
 				iscrash = true;
 			}
@@ -155,8 +155,8 @@ public class CarAI_Basic : MonoBehaviour {
 				if (curDistance < 7) {
 					Vector3 toTarget = (Trailer.transform.position - transform.position).normalized;
 					yield return null;
-					float nn = Vector3.Dot (toTarget, transform.forward);
-					if ((nn < -0.8f && nn > -1.2f)) {
+					float dot = Vector3.Dot (toTarget, transform.forward);
+					if ((dot < -0.8f && dot > -1.2f)) {
 						Crashed = true;
 						iscrash = true;
 					}
@@ -170,11 +170,11 @@ public class CarAI_Basic : MonoBehaviour {
 			if (CarID != AIcars [i].GetComponent <CarAI_Basic> ().CarID) {
 				
 				
-				Vector3 toTargetn = (AIcars [i].transform.position - transform.position).normalized;
-				float nnm = Vector3.Dot (toTargetn, transform.forward);
+				Vector3 toTarget = (AIcars [i].transform.position - transform.position).normalized;
+				float dot = Vector3.Dot (toTarget, transform.forward);
 				// Other AI cars need a tighter angle (dot within 0.05 of -1) and a distance under
 				// 8.
-				if ((nnm < -0.95f && nnm > -1.05f) && Vector3.Distance (transform.position, AIcars [i].transform.position) < 8) {
+				if ((dot < -0.95f && dot > -1.05f) && Vector3.Distance (transform.position, AIcars [i].transform.position) < 8) {
 					Crashed = true;
 					iscrash = true;
 					break;

@@ -238,8 +238,8 @@ public class PlayerMovement : MonoBehaviour {
 			
 			// Only the stick's vertical axis sets the direction, along the player's forward. A
 			// zero vector stays zero after Normalize.
-			Vector3 Joystick = thisTransform.TransformDirection(new Vector3(0, 0, moveJoystick.JoystickNormals.y));
-			Joystick.Normalize();
+			Vector3 Movement = thisTransform.TransformDirection(new Vector3(0, 0, moveJoystick.JoystickNormals.y));
+			Movement.Normalize();
 			
 			if(!MCS.Picklocking) {
 				
@@ -250,26 +250,26 @@ public class PlayerMovement : MonoBehaviour {
 					transform.eulerAngles = new Vector3(transform.eulerAngles.x, CamRig.transform.eulerAngles.y, transform.eulerAngles.z);
 				}
 					
-				Vector2 Position = new Vector2(Mathf.Abs(moveJoystick.JoystickNormals.x), Mathf.Abs(moveJoystick.JoystickNormals.y));
+				Vector2 Deflection = new Vector2(Mathf.Abs(moveJoystick.JoystickNormals.x), Mathf.Abs(moveJoystick.JoystickNormals.y));
 				
 				// Speed scales with whichever axis is larger, e.g. stick (0.3, 0.8) at speed 4
 				// gives 3.2.
-				if(Position.y > Position.x) {
+				if(Deflection.y > Deflection.x) {
 					if(moveJoystick.JoystickNormals.y > 0f) {
-						Joystick *= MovementSpeed * Position.y;
+						Movement *= MovementSpeed * Deflection.y;
 					} else {
-						Joystick *= MovementSpeed * Position.y;
+						Movement *= MovementSpeed * Deflection.y;
 					}
 				} else {
-					Joystick *= MovementSpeed * Position.x;
+					Movement *= MovementSpeed * Deflection.x;
 				}
 				
 				// Gravity is added after the speed scaling and then multiplied by deltaTime, so
 				// the player falls at a constant speed rather than accelerating.
-				Joystick += Physics.gravity;
-				Joystick *= Time.deltaTime;
+				Movement += Physics.gravity;
+				Movement *= Time.deltaTime;
 				
-				character.Move (Joystick);
+				character.Move (Movement);
 
 				if (character.isGrounded)
 					velocity = Vector3.zero;
